@@ -170,8 +170,10 @@ public static partial class Host
         foreach (var m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             if (m.Name.StartsWith("OnClick"))
             {
-                if (on != null && on.TryGetValue(m.Name, out var objects)) foreach (var o in objects) Wire(c, m.Name, o);
-                else Wire(c, m.Name);
+                var buttons = on != null && on.TryGetValue(m.Name, out var objects) ? objects.Select(o => Wire(c, m.Name, o)).ToList()
+                    : new List<Button> { Wire(c, m.Name) };
+                var label = c.GetType().GetField("Txt_" + m.Name.Substring(7))?.GetValue(c) as Text;
+                label?.transform.SetParent(buttons[0].transform);
             }
     }
 

@@ -184,7 +184,7 @@ public class Part1Controller : MonoBehaviour
             Txt_Ch2.text = "2 장. 침묵의 여인";
             Txt_Ch3.text = "3 장. 별이 떨어지다 1";
             Txt_Ch4.text = "4 장. 짐승 기사단";
-            Txt_Ch5.text = "5 장. 여인과 신하들 1";
+            Txt_Ch5.text = "5 장. 여왕과 신하들 1";
             Txt_Ch6.text = "6 장. 함정 1";
             Txt_Ch7.text = "7 장. 함정 2";
             Txt_Start.text = "시작";

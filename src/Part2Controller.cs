@@ -320,7 +320,7 @@ public class Part2Controller : MonoBehaviour
             Txt_Normal.text = "Normal";
             Txt_Hard.text = "Hard";
 
-            Txt_Ch8.text = "Ch 8. The Journey";
+            Txt_Ch8.text = "Ch 8. The Dagger Master";
             Txt_Ch9.text = "Ch 9. The Woman of Bomb";
             Txt_Ch10.text = "Ch 10. The Star Falls 2";
             Txt_Ch11.text = "Ch 11. The Spy";
