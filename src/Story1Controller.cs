@@ -2369,11 +2369,6 @@ public class Story1Controller : MonoBehaviour
 					GO_Rabbit.SetActive(false);
 					MoveCenter(GO_Eva);
 				}
-				if(iCurrentIndex == 596)
-				{
-					GO_Rabbit.SetActive(false);
-					MoveCenter(GO_Eva);
-				}
 				if(iCurrentIndex == 604)
 				{
 					GO_Blowfish.SetActive(false);
@@ -3203,7 +3198,7 @@ public class Story1Controller : MonoBehaviour
 	/// </summary>
 	public void CallbackEnd() 
 	{
-		if(iCurrentIndex == 48 || iCurrentIndex == 127 || iCurrentIndex == 473 || iCurrentIndex == 768 || iCurrentIndex == 901)
+		if(iCurrentIndex == 48 || iCurrentIndex == 127 || iCurrentIndex == 474 || iCurrentIndex == 768 || iCurrentIndex == 902)
 			GO_Background1.SetActive(false);
 			
 		if(iCurrentIndex == 79 || iCurrentIndex == 942)

@@ -32,6 +32,14 @@ namespace UnityEngine
 
         public static void Print(string line) => Out.WriteLine(line);
 
+        /// <summary>An object that is an asset, not part of a scene: a prefab.</summary>
+        public static GameObject Asset(string name, GameObject parent = null)
+        {
+            var o = new GameObject(name, false);
+            o.transform.SetParent(parent?.transform, false);
+            return o;
+        }
+
         public static bool Alive(GameObject o) => !o.destroyed;
 
         public static IEnumerable<GameObject> Roots => Objects.Where(o => o.transform.parent == null);
@@ -68,14 +76,15 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.unscaledTime += dt;
 
-            foreach (var b in Components.OfType<MonoBehaviour>().ToList())
+            // Behaviours enabled during a phase wait for the next frame's phase, as in Unity.
+            foreach (var b in Components.OfType<MonoBehaviour>().Where(b => !b.started && b.isActiveAndEnabled).ToList())
                 if (!b.started && b.isActiveAndEnabled && !b.gameObject.destroyed)
                 {
                     b.started = true;
                     Send(b, "Start");
                 }
-            foreach (var b in Components.OfType<MonoBehaviour>().ToList())
-                if (b.started && b.isActiveAndEnabled && !b.gameObject.destroyed)
+            foreach (var b in Components.OfType<MonoBehaviour>().Where(b => b.started && b.isActiveAndEnabled).ToList())
+                if (b.isActiveAndEnabled && !b.gameObject.destroyed)
                     Send(b, "Update");
             foreach (var r in Routines.ToList())
                 if (!r.done && r.frame < FrameCount && r.Ready())
