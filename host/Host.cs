@@ -35,18 +35,22 @@ public static partial class Host
         switch (words[0])
         {
             case "tap" when words.Length == 2:
-                var button = Engine.Roots.SelectMany(o => o.GetComponentsInChildren<Button>())
-                    .FirstOrDefault(b => b.isActiveAndEnabled && b.onClick.Calls(words[1]));
-                if (button == null) Engine.Print("no button " + words[1] + " on screen");
-                else button.onClick.Invoke();
-                Engine.Frame();
+                Engine.Frame(() =>
+                {
+                    var button = Engine.Roots.SelectMany(o => o.GetComponentsInChildren<Button>())
+                        .FirstOrDefault(b => b.isActiveAndEnabled && b.onClick.Calls(words[1]));
+                    if (button == null) Engine.Print("no button " + words[1] + " on screen");
+                    else button.onClick.Invoke();
+                });
                 break;
             case "slide" when words.Length == 3:
-                var slider = Engine.Roots.SelectMany(o => o.GetComponentsInChildren<Slider>())
-                    .FirstOrDefault(s => s.isActiveAndEnabled && s.onValueChanged.Calls(words[1]));
-                if (slider == null) Engine.Print("no slider " + words[1] + " on screen");
-                else slider.value = float.Parse(words[2], CultureInfo.InvariantCulture);
-                Engine.Frame();
+                Engine.Frame(() =>
+                {
+                    var slider = Engine.Roots.SelectMany(o => o.GetComponentsInChildren<Slider>())
+                        .FirstOrDefault(s => s.isActiveAndEnabled && s.onValueChanged.Calls(words[1]));
+                    if (slider == null) Engine.Print("no slider " + words[1] + " on screen");
+                    else slider.value = float.Parse(words[2], CultureInfo.InvariantCulture);
+                });
                 break;
             case "key" when words.Length == 2 && words[1] == "Escape":
                 Engine.PressEscape();

@@ -12,7 +12,7 @@ public class MenuPopupTests
     [Fact]
     public void SettingsStoreTheSlidersAndANewRunShowsThem()
     {
-        var play = new Play("wait 4;tap MenuController.OnClickSettings");
+        var play = new Play("wait 4;tap MenuController.OnClickSettings;wait 0.1");
         play.Shows("play Click");
         Assert.NotNull(Play.Find("GO_Close"));
         Assert.Null(Play.Find("GO_Main"));
@@ -31,7 +31,7 @@ public class MenuPopupTests
         Assert.Null(Play.Find("SettingController"));
         Host.Run(new System.IO.StringReader(""));
 
-        var again = new Play("wait 4;tap MenuController.OnClickSettings", fresh: false);
+        var again = new Play("wait 4;tap MenuController.OnClickSettings;wait 0.1", fresh: false);
         Assert.Equal(new[] { 0.3f, 0.5f, 0f }, new[] { Slider("S_SoundVolume"), Slider("S_MusicVolume"), Slider("S_Vibration") });
         Assert.Equal(0.5f, Play.Any("Singleton").GetComponent<AudioSource>().volume);
     }
@@ -42,7 +42,7 @@ public class MenuPopupTests
     [InlineData("en_US.UTF-8", "Sound Effect Volume", "Ch 5. Queen and Servants 1", "Ch 8. The Dagger Master")]
     public void PopupLabelsFollowTheLanguage(string lang, string sound, string chapter5, string chapter8)
     {
-        new Play("wait 4;tap MenuController.OnClickSettings;tap SettingController.OnClickClose;wait 0.5;tap MenuController.OnClickPart1;tap Part1Controller.OnClickClose;wait 0.5;tap MenuController.OnClickPart2", lang, maxChapter: 8);
+        new Play("wait 4;tap MenuController.OnClickSettings;tap SettingController.OnClickClose;wait 0.5;tap MenuController.OnClickPart1;tap Part1Controller.OnClickClose;wait 0.5;tap MenuController.OnClickPart2;wait 0.1", lang, maxChapter: 8);
         Assert.Equal(sound, Text("Txt_SoundVolume"));
         Assert.Equal(chapter5, Text("Txt_Ch5"));
         Assert.Equal(chapter8, Text("Txt_Ch8"));

@@ -11,7 +11,8 @@ using Xunit;
 /// prefs, and keeps what it printed.</summary>
 public class Play
 {
-    public readonly string Output;
+    readonly StringWriter output = new StringWriter();
+    public string Output => output.ToString();
 
     public Play(string script, string lang = "en_US.UTF-8", int maxChapter = -1, Action prefs = null, bool fresh = true)
     {
@@ -20,12 +21,27 @@ public class Play
         if (maxChapter >= 0) ObscuredPrefs.SetInt("MaxChapter", maxChapter);
         prefs?.Invoke();
         PlayerPrefs.Save();
-        var output = new StringWriter();
         Engine.Out = output;
         Host.Start();
         Host.Run(new StringReader(script.Replace(";", "\n")));
-        Output = output.ToString();
     }
+
+    public static void Run(string script)
+    {
+        foreach (var line in script.Split(';'))
+            if (!Engine.Quit) Host.Command(line);
+    }
+
+    /// <summary>Taps until that many lines have been shown (log rows), waiting out each cue.</summary>
+    public static void ShowLines(string controller, int lines)
+    {
+        for (int i = 0; LogRows < lines && i < 4 * lines; i++) Run("tap " + controller + ".OnClickScreen;wait 3.5");
+        Assert.Equal(lines, LogRows);
+    }
+
+    public static int LogRows => Any("GO_Content").transform.childCount;
+
+    public static string Text(string name) => Any(name).GetComponent<UnityEngine.UI.Text>().text;
 
     /// <summary>The active object of that name.</summary>
     public static GameObject Find(string name) => All().FirstOrDefault(o => o.name == name && o.activeInHierarchy);

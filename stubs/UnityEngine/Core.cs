@@ -274,11 +274,17 @@ namespace UnityEngine.SceneManagement
     {
         public static Scene GetActiveScene() => new Scene { name = Engine.ActiveScene };
 
-        public static void LoadScene(string sceneName) => Engine.PendingScene = sceneName;
+        public static void LoadScene(string sceneName)
+        {
+            Engine.PendingScene = sceneName;
+            Engine.PendingDue = 0;
+        }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
+            // The load runs in the background and the scene comes in at the end of the next frame.
             Engine.PendingScene = sceneName;
+            Engine.PendingDue = Engine.FrameCount + 1;
             var op = new AsyncOperation();
             Engine.PendingOps.Add(op);
             return op;

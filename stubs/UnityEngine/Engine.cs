@@ -28,6 +28,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> ToDestroy = new List<GameObject>();
         internal static bool Loading, Escape;
         internal static string PendingScene;
+        internal static int PendingDue;
         internal static readonly List<AsyncOperation> PendingOps = new List<AsyncOperation>();
 
         public static void Print(string line) => Out.WriteLine(line);
@@ -67,7 +68,9 @@ namespace UnityEngine
             Escape = false;
         }
 
-        public static void Frame()
+        /// <summary>One frame; the player's input, if any, is handled before the scripts' Update, as
+        /// Unity's event system does.</summary>
+        public static void Frame(Action input = null)
         {
             FrameCount++;
             float dt = 1f / 60f;
@@ -83,6 +86,7 @@ namespace UnityEngine
                     b.started = true;
                     Send(b, "Start");
                 }
+            input?.Invoke();
             foreach (var b in Components.OfType<MonoBehaviour>().Where(b => b.started && b.isActiveAndEnabled).ToList())
                 if (b.isActiveAndEnabled && !b.gameObject.destroyed)
                     Send(b, "Update");
@@ -97,7 +101,7 @@ namespace UnityEngine
 
             foreach (var o in ToDestroy.ToList()) DestroyNow(o);
             ToDestroy.Clear();
-            if (PendingScene != null) LoadPending();
+            if (PendingScene != null && FrameCount >= PendingDue) LoadPending();
         }
 
         static void LoadPending()
