@@ -67,4 +67,18 @@ public class Play
             at = found + 1;
         }
     }
+
+    /// <summary>Fights as a player would until the result buttons show: blocks each wind-up on its
+    /// side and counters, and on the princess's turn punches the side the boss does not guard.</summary>
+    public static void Fight(int seconds = 300)
+    {
+        for (int i = 0; i < seconds * 10 && Find("GO_BtnNext") == null && Find("GO_BtnRetry") == null; i++)
+        {
+            string pose = Get<Enemy>().Img_Enemy.sprite?.name ?? "";
+            if (pose.EndsWith("readyR")) Run("tap GameController.OnClickRightButton;wait 0.35;tap GameController.OnClickUpButton");
+            else if (pose.EndsWith("readyL")) Run("tap GameController.OnClickLeftButton;wait 0.35;tap GameController.OnClickUpButton");
+            else if (Find("GO_PrincessTurn") != null) Run(pose.EndsWith("shieldR") ? "tap GameController.OnClickLeftButton" : "tap GameController.OnClickRightButton");
+            Run("wait 0.1");
+        }
+    }
 }
