@@ -96,9 +96,9 @@ public static partial class Host
     static T Add<T>(this GameObject o) where T : Component, new() => o.AddComponent<T>();
 
     /// <summary>A controller on its own object.</summary>
-    static T Controller<T>(Transform parent = null) where T : MonoBehaviour, new()
+    static T Controller<T>() where T : MonoBehaviour, new()
     {
-        var o = Obj(typeof(T).Name, parent);
+        var o = Obj(typeof(T).Name);
         o.Add<Image>();
         return o.Add<T>();
     }
@@ -160,11 +160,11 @@ public static partial class Host
 
     /// <summary>Wires a button: the object (or, when absent, a new Btn_ child of the controller)
     /// gets a Button whose onClick calls the handler.</summary>
-    static Button Wire(MonoBehaviour c, string method, GameObject on = null, object arg = null)
+    static Button Wire(MonoBehaviour c, string method, GameObject on = null)
     {
         on ??= Obj("Btn_" + method.Replace("OnClick", ""), c.transform);
         var button = on.GetComponent<Button>() ?? on.Add<Button>();
-        button.onClick.AddPersistent(c, method, arg);
+        button.onClick.AddPersistent(c, method);
         return button;
     }
 

@@ -9,13 +9,12 @@ public class BattleTests
     /// <summary>From the chapter list into the chapter, then Skip into its battle.</summary>
     static Play Battle(int part, string chapter, int maxChapter, int mode = 1, bool first = false, bool vibration = true)
     {
-        var play = new Play($"wait 4;tap MenuController.OnClickPart{part};tap Part{part}Controller.OnClick{chapter};tap Part{part}Controller.OnClickStart;wait 0.5;wait 2;tap Story{part}Controller.OnClickSkip;wait 0.1",
-            maxChapter: maxChapter, prefs: () =>
-            {
-                ObscuredPrefs.SetInt("Mode", mode);
-                ObscuredPrefs.SetBool("First", first);
-                ObscuredPrefs.SetBool("Vibration", vibration);
-            });
+        var play = Play.Chapter(part, chapter, maxChapter, mode: mode, prefs: () =>
+        {
+            ObscuredPrefs.SetBool("First", first);
+            ObscuredPrefs.SetBool("Vibration", vibration);
+        });
+        Play.Run($"wait 2;tap Story{part}Controller.OnClickSkip;wait 0.1");
         Random.InitState(7);
         return play;
     }
@@ -192,6 +191,9 @@ public class BattleTests
         Play.Run("tap GameController.OnClickRetry;wait 2.5");
         Assert.Equal(1f, Time.timeScale);
         Assert.Null(Play.Find("TutorialController"));
+        WaitFor(() => Play.Find("GO_BtnRetry") != null);
+        Play.Run("tap GameController.OnClickMainMenu;wait 0.1");
+        play.Shows("stop Music/Gameover", "scene 02.Menu");
     }
 
     [Fact]

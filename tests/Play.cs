@@ -26,6 +26,11 @@ public class Play
         Host.Run(new StringReader(script.Replace(";", "\n")));
     }
 
+    /// <summary>From the menu's part list into a chapter, in the given mode (0 Easy, 1 Normal, 2 Hard).</summary>
+    public static Play Chapter(int part, string button, int maxChapter, string lang = "en_US.UTF-8", int mode = 1, bool fresh = true, Action prefs = null)
+        => new Play($"wait 4;tap MenuController.OnClickPart{part};tap Part{part}Controller.OnClick{button};tap Part{part}Controller.OnClickStart;wait 0.5",
+            lang, maxChapter, () => { ObscuredPrefs.SetInt("Mode", mode); prefs?.Invoke(); }, fresh);
+
     public static void Run(string script)
     {
         foreach (var line in script.Split(';'))

@@ -3,11 +3,9 @@ using Xunit;
 
 public class Story1Tests
 {
-    const string Open = "wait 4;tap MenuController.OnClickPart1;tap Part1Controller.OnClick";
     const string Screen = "tap Story1Controller.OnClickScreen";
 
-    static Play Chapter(string button, int maxChapter, string lang = "en_US.UTF-8")
-        => new Play(Open + button + ";tap Part1Controller.OnClickStart;wait 0.5", lang, maxChapter);
+    static Play Chapter(string button, int maxChapter, string lang = "en_US.UTF-8") => Play.Chapter(1, button, maxChapter, lang);
 
     [Fact]
     public void PrologueShowsItsTitleLinesPortraitsAndSoundsThenOpensChapterOne()
@@ -80,16 +78,23 @@ public class Story1Tests
     }
 
     [Theory]
-    [InlineData("Prologue", 0, "01.Ch1", 11, 1)]
-    [InlineData("Ch3", 3, "04.Ch4", 41, 4)]
-    [InlineData("Ch1", 1, "01.Act1", 11, 1)]
-    public void SkipGoesWhereTheEndOfThePartGoes(string button, int maxChapter, string scene, int stage, int maxAfter)
+    [InlineData(1, "Prologue", 0, "01.Ch1", 11, 1)]
+    [InlineData(1, "Ch3", 3, "04.Ch4", 41, 4)]
+    [InlineData(1, "Ch1", 1, "01.Act1", 11, 1)]
+    [InlineData(2, "Ch10", 10, "11.Ch11", 111, 11)]
+    [InlineData(2, "Ch9", 9, "06.Act6", 91, 9)]
+    [InlineData(2, "Ch13", 13, "03.End", 131, 14)]
+    [InlineData(3, "Ch15", 15, "09.Act9", 151, 15)]
+    [InlineData(3, "Ch17", 17, "18.Ch18", 181, 18)]
+    [InlineData(3, "Ch18", 18, "19.Epilogue", 191, 19)]
+    public void SkipGoesWhereTheEndOfThePartGoes(int part, string button, int maxChapter, string scene, int stage, int maxAfter)
     {
-        var play = Chapter(button, maxChapter);
-        Play.Run("wait 2;tap Story1Controller.OnClickSkip;wait 0.1");
+        var play = Play.Chapter(part, button, maxChapter);
+        Play.Run("wait 2;tap Story" + part + "Controller.OnClickSkip;wait 0.1");
         Assert.Contains("scene " + scene, play.Lines);
         Assert.Equal(stage, (int)Singleton.instance.GetStage());
         Assert.Equal(maxAfter, (int)Singleton.instance.GetMaxChapter());
+        if (scene == "03.End") Assert.NotNull(Play.Find("GO_Part2"));
     }
 
     [Fact]

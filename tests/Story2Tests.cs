@@ -4,14 +4,11 @@ using Xunit;
 
 public class Story2Tests
 {
-    static Play Chapter(string button, int maxChapter, string lang = "en_US.UTF-8", bool fresh = true)
-        => new Play("wait 4;tap MenuController.OnClickPart2;tap Part2Controller.OnClick" + button + ";tap Part2Controller.OnClickStart;wait 0.5",
-            lang, maxChapter, () => ObscuredPrefs.SetInt("Mode", 0), fresh);
 
     [Fact]
     public void ChapterEightShowsItsTitleAndLinesThenGoesThroughLoadingIntoItsFight()
     {
-        var play = Chapter("Ch8", 8, "ko_KR.UTF-8");
+        var play = Play.Chapter(2, "Ch8", 8, "ko_KR.UTF-8", 0);
         play.Shows("scene 08.Ch8");
         Assert.Equal("8 장", Play.Text("GO_CoverChapter"));
         Assert.Equal("단검 마스터", Play.Text("GO_CoverChapterName"));
@@ -28,7 +25,7 @@ public class Story2Tests
     [Fact]
     public void LogAndSettingsWorkInPartTwo()
     {
-        var play = Chapter("Ch8", 8);
+        var play = Play.Chapter(2, "Ch8", 8);
         Play.Run("wait 3.5");
         Play.ShowLines("Story2Controller", 2);
         Play.Run("tap Story2Controller.OnClickLog;tap Story2Controller.OnClickScreen");
@@ -42,24 +39,10 @@ public class Story2Tests
         play.Shows("stop Music/Story", "scene 02.Menu");
     }
 
-    [Theory]
-    [InlineData("Ch10", 10, "11.Ch11", 111, 11)]
-    [InlineData("Ch9", 9, "06.Act6", 91, 9)]
-    [InlineData("Ch13", 13, "03.End", 131, 14)]
-    public void SkipGoesWhereTheEndOfThePartGoes(string button, int maxChapter, string scene, int stage, int maxAfter)
-    {
-        var play = Chapter(button, maxChapter);
-        Play.Run("wait 2;tap Story2Controller.OnClickSkip;wait 0.1");
-        Assert.Contains("scene " + scene, play.Lines);
-        Assert.Equal(stage, (int)Singleton.instance.GetStage());
-        Assert.Equal(maxAfter, (int)Singleton.instance.GetMaxChapter());
-        if (scene == "03.End") Assert.NotNull(Play.Find("GO_Part2"));
-    }
-
     /// <summary>Chapter 11's fight won, then its second part read to the last line.</summary>
     static Play ToTheEndOfChapterEleven(bool fresh)
     {
-        var play = Chapter("Ch11", 11, fresh: fresh);
+        var play = Play.Chapter(2, "Ch11", 11, mode: 0, fresh: fresh);
         Play.Run("wait 2;tap Story2Controller.OnClickSkip;wait 0.1");
         Play.Fight();
         Play.Run("wait 0.6;tap GameController.OnClickNext;wait 0.1");

@@ -4,14 +4,11 @@ using Xunit;
 
 public class Story3Tests
 {
-    static Play Chapter(string button, int maxChapter, string lang = "en_US.UTF-8")
-        => new Play("wait 4;tap MenuController.OnClickPart3;tap Part3Controller.OnClick" + button + ";tap Part3Controller.OnClickStart;wait 0.5",
-            lang, maxChapter, () => ObscuredPrefs.SetInt("Mode", 0));
 
     [Fact]
     public void ChapterFourteenShowsItsTitleAndLinesThenOpensChapterFifteen()
     {
-        var play = Chapter("Ch14", 14, "ko_KR.UTF-8");
+        var play = Play.Chapter(3, "Ch14", 14, "ko_KR.UTF-8");
         play.Shows("scene 14.Ch14");
         Assert.Equal("14 장", Play.Text("GO_CoverChapter"));
         Assert.Equal("에릭 엘런", Play.Text("GO_CoverChapterName"));
@@ -28,7 +25,7 @@ public class Story3Tests
     [Fact]
     public void LogAndSettingsWorkInPartThree()
     {
-        var play = Chapter("Ch14", 14);
+        var play = Play.Chapter(3, "Ch14", 14);
         Play.Run("wait 3.5");
         Play.ShowLines("Story3Controller", 2);
         Play.Run("tap Story3Controller.OnClickLog;tap Story3Controller.OnClickScreen");
@@ -42,23 +39,10 @@ public class Story3Tests
         Assert.Equal(3, Play.LogRows);
     }
 
-    [Theory]
-    [InlineData("Ch15", 15, "09.Act9", 151, 15)]
-    [InlineData("Ch17", 17, "18.Ch18", 181, 18)]
-    [InlineData("Ch18", 18, "19.Epilogue", 191, 19)]
-    public void SkipGoesWhereTheEndOfThePartGoes(string button, int maxChapter, string scene, int stage, int maxAfter)
-    {
-        var play = Chapter(button, maxChapter);
-        Play.Run("wait 2;tap Story3Controller.OnClickSkip;wait 0.1");
-        Assert.Contains("scene " + scene, play.Lines);
-        Assert.Equal(stage, (int)Singleton.instance.GetStage());
-        Assert.Equal(maxAfter, (int)Singleton.instance.GetMaxChapter());
-    }
-
     [Fact]
     public void TheEpilogueEndsInTheThirdEnding()
     {
-        var play = Chapter("Epilogue", 19);
+        var play = Play.Chapter(3, "Epilogue", 19);
         Play.Run("wait 3.5");
         Assert.Contains("play Music/Epilogue", play.Lines);
         Play.ShowLines("Story3Controller", 60);
@@ -70,7 +54,7 @@ public class Story3Tests
     [Fact]
     public void RainFallsInChapterSixteenUntilItsSecondPart()
     {
-        var play = Chapter("Ch16", 16);
+        var play = Play.Chapter(3, "Ch16", 16, mode: 0);
         Assert.True(Play.Get<ParticleSystem>().isPlaying);
         Play.Run("wait 2;tap Story3Controller.OnClickSkip;wait 0.1");
         Play.Fight();
