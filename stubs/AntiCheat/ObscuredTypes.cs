@@ -21,7 +21,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator int(ObscuredInt value) => value.Value;
         public static ObscuredInt operator ++(ObscuredInt value) => new ObscuredInt(value.Value + 1);
         public static ObscuredInt operator --(ObscuredInt value) => new ObscuredInt(value.Value - 1);
-        public override string ToString() => Value.ToString();
     }
 
     [Serializable]
@@ -32,7 +31,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         float Value => BitConverter.Int32BitsToSingle(hidden ^ key);
         public static implicit operator ObscuredFloat(float value) => new ObscuredFloat(value);
         public static implicit operator float(ObscuredFloat value) => value.Value;
-        public override string ToString() => Value.ToString();
     }
 
     [Serializable]
@@ -43,7 +41,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         bool Value => (hidden ^ key) == 1;
         public static implicit operator ObscuredBool(bool value) => new ObscuredBool(value);
         public static implicit operator bool(ObscuredBool value) => value.Value;
-        public override string ToString() => Value.ToString();
     }
 
     /// <summary>PlayerPrefs whose values are stored XOR-ed with a fixed key, so the file holds no plain value.</summary>

@@ -48,7 +48,7 @@ namespace DG.Tweening
         void Advance(float dt)
         {
             if (killed || paused) return;
-            if (target.gameObject == null || !Engine.Alive(target.gameObject)) { killed = true; return; }
+            if (target.gameObject.destroyed) { killed = true; return; }
             elapsed += dt;
             if (loop && duration > 0f) elapsed %= duration;
             float p = duration <= 0f ? 1f : Math.Min(elapsed / duration, 1f);

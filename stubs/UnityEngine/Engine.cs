@@ -41,15 +41,13 @@ namespace UnityEngine
             return o;
         }
 
-        public static bool Alive(GameObject o) => !o.destroyed;
-
         public static IEnumerable<GameObject> Roots => Objects.Where(o => o.transform.parent == null);
 
         public static void Reset()
         {
             Objects.Clear(); Components.Clear(); Routines.Clear(); ToDestroy.Clear(); PendingOps.Clear();
             PendingScene = null; Quit = false; Escape = false; FrameCount = 0; ActiveScene = "";
-            Time.timeScale = 1f; Time.time = 0f; Time.unscaledTime = 0f;
+            Time.timeScale = 1f; Time.time = 0f;
             PlayerPrefs.Forget();
             Resetting?.Invoke();
         }
@@ -74,10 +72,8 @@ namespace UnityEngine
         {
             FrameCount++;
             float dt = 1f / 60f;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += dt;
 
             // Behaviours enabled during a phase wait for the next frame's phase, as in Unity.
             foreach (var b in Components.OfType<MonoBehaviour>().Where(b => !b.started && b.isActiveAndEnabled).ToList())
