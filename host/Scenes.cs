@@ -110,6 +110,7 @@ public static partial class Host
         {
             Fill(review, new Dictionary<string, object> { ["GO_Window"] = review.gameObject });
             Buttons(review);
+            review.gameObject.SetActive(false);
         }
 
         Tween(cover, 1.5f, story, "CallbackCoverOff");

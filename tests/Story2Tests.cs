@@ -10,6 +10,7 @@ public class Story2Tests
     {
         var play = Play.Chapter(2, "Ch8", 8, "ko_KR.UTF-8", 0);
         play.Shows("scene 08.Ch8");
+        Assert.Null(Play.Find("ReviewController"));
         Assert.Equal("8 장", Play.Text("GO_CoverChapter"));
         Assert.Equal("단검 마스터", Play.Text("GO_CoverChapterName"));
         Play.Run("wait 3.5");
