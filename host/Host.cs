@@ -78,6 +78,7 @@ public static partial class Host
             if (c is Image i && i.sprite != null) line += " sprite " + i.sprite.name;
             if (c is Slider s) line += " value " + s.value.ToString(CultureInfo.InvariantCulture);
             if (c is Button b && !b.enabled) line += " (button off)";
+            if (c is AudioSource a && a.isPlaying) line += " playing " + a.clip?.name + " volume " + a.volume.ToString(CultureInfo.InvariantCulture);
         }
         Engine.Print(line);
         for (int k = 0; k < o.transform.childCount; k++) Look(o.transform.GetChild(k).gameObject, depth + 1);

@@ -846,9 +846,9 @@ public class GameController : MonoBehaviour
 					GO_PunchREffect.SetActive(true);
 					GO_PunchREffect.transform.localPosition = V_EffectPosition;
 					float fAniTime = A_PunchREffect.GetCurrentAnimatorStateInfo(0).length;
-					// normalizedTime is compared against the clip length in seconds. This holds
-					// the effect until the animation has played through.
-					while (A_PunchREffect.GetCurrentAnimatorStateInfo(0).normalizedTime < fAniTime)
+					// normalizedTime counts plays of the clip, so 1 holds the effect until the
+					// animation has played through.
+					while (A_PunchREffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
                     {
 						yield return new WaitForEndOfFrame();
 					}
@@ -881,7 +881,7 @@ public class GameController : MonoBehaviour
 					GO_PunchLEffect.SetActive(true);
 					GO_PunchLEffect.transform.localPosition = V_EffectPosition;
 					float fAniTime = A_PunchLEffect.GetCurrentAnimatorStateInfo(0).length;
-					while (A_PunchLEffect.GetCurrentAnimatorStateInfo(0).normalizedTime < fAniTime)
+					while (A_PunchLEffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
 					{
 						yield return new WaitForEndOfFrame();
 					}
@@ -922,7 +922,7 @@ public class GameController : MonoBehaviour
 				yield return new WaitForSeconds(0.01f);
 				GO_PunchUEffect.SetActive(true);
 				float fAniTime = A_PunchUEffect.GetCurrentAnimatorStateInfo(0).length;
-				while (A_PunchUEffect.GetCurrentAnimatorStateInfo(0).normalizedTime < fAniTime)
+				while (A_PunchUEffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
 				{
 					yield return new WaitForEndOfFrame();
 				}
@@ -1237,7 +1237,7 @@ public class GameController : MonoBehaviour
 		if (iParam == 0)
 		{
 			// 받는 데미지 함수 이용해서 그로기 게이지 상승
-			fPercent = (float)(iDamage / iEHPMAX * 100);
+			fPercent = (float)iDamage / iEHPMAX * 100;
 			iPercent = (int)fPercent;
 			if (iPercent < 5)
 				iPercent = 5;
@@ -1246,7 +1246,7 @@ public class GameController : MonoBehaviour
 		else
 		{
 			// 받는 데미지 함수 이용해서 그로기 게이지 상승
-			fPercent = (float)(iDamage / iHPMAX * 100);
+			fPercent = (float)iDamage / iHPMAX * 100;
 			iPercent = (int)fPercent;
 			if (iPercent < 5)
 				iPercent = 5;
@@ -1366,7 +1366,7 @@ public class GameController : MonoBehaviour
 				GO_PunchREffect.SetActive(true);
 				GO_PunchREffect.transform.localPosition = V_EffectPosition;
 				float fAniTime = A_PunchREffect.GetCurrentAnimatorStateInfo(0).length;
-				while (A_PunchREffect.GetCurrentAnimatorStateInfo(0).normalizedTime < fAniTime)
+				while (A_PunchREffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
 				{
 					yield return new WaitForEndOfFrame();
 				}
@@ -1392,7 +1392,7 @@ public class GameController : MonoBehaviour
 				GO_PunchLEffect.SetActive(true);
 				GO_PunchLEffect.transform.localPosition = V_EffectPosition;
 				float fAniTime = A_PunchLEffect.GetCurrentAnimatorStateInfo(0).length;
-				while (A_PunchLEffect.GetCurrentAnimatorStateInfo(0).normalizedTime < fAniTime)
+				while (A_PunchLEffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
 				{
 					yield return new WaitForEndOfFrame();
 				}
@@ -1825,8 +1825,7 @@ public class GameController : MonoBehaviour
 				Sli_EHP[iEHPIndex].value = iBeforeHP - (240 * iEHPIndex);
 				
 				// When the current bar empties, it is hidden and the index steps down to the bar
-				// below. Bar 0 is never hidden, so the index can only drop below 0 after bar 0
-				// itself has emptied.
+				// below. Bar 0 is never hidden, and the index stays at 0 once bar 0 has emptied.
 				if(Sli_EHP[iEHPIndex].value <= 0)
                 {
 					// 닳은 체력 페이지는 제외
@@ -1834,7 +1833,8 @@ public class GameController : MonoBehaviour
 						GO_EHPBar[iEHPIndex].SetActive(false);
 
 					// 체력 페이지 넘겨주기
-					--iEHPIndex;
+					if (iEHPIndex != 0)
+						--iEHPIndex;
 				}
 				yield return new WaitForEndOfFrame();
 			}

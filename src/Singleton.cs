@@ -101,7 +101,7 @@ public class Singleton : MonoBehaviour
         // The width/height ratio is rounded up to two decimals and compared as text. For example,
         // 1080/1920 = 0.5625 becomes "0.57". Any ratio other than "0.63" or "0.67" leaves
         // iDisplayRate at 0.
-        string sResolution = (Mathf.Ceil(fResolution * 100) / 100f).ToString();
+        string sResolution = (Mathf.Ceil(fResolution * 100) / 100f).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         if(sResolution.Equals("0.63"))
         {
@@ -207,6 +207,8 @@ public class Singleton : MonoBehaviour
         }
 
 
+        StopCoroutine("FadeMusic");
+        AS_Music.volume = (float)fMusicVolume;
         AS_Music.Play();
     }
 
@@ -291,6 +293,8 @@ public class Singleton : MonoBehaviour
             AS_Music.clip = Resources.Load<AudioClip>("Music/Battle5");
         }
 
+        StopCoroutine("FadeMusic");
+        AS_Music.volume = (float)fMusicVolume;
         AS_Music.Play();
     }
 
@@ -308,6 +312,8 @@ public class Singleton : MonoBehaviour
             AS_Music.clip = Resources.Load<AudioClip>("Music/Clear");
         }
 
+        StopCoroutine("FadeMusic");
+        AS_Music.volume = (float)fMusicVolume;
         AS_Music.Play();
     }
 

@@ -51,6 +51,25 @@ public class BattleTests
     }
 
     [Fact]
+    public void OnASixteenByTenScreenTheTurnIconsShiftEvenUnderACommaLocale()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        Screen.width = 1200;
+        try
+        {
+            Battle(1, "Ch1", 1);
+            Assert.Equal(20f, Play.Any("GO_EnemyIcon").transform.localPosition.x);
+            Assert.Equal(-20f, Play.Any("GO_PrincessIcon").transform.localPosition.x);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+            Screen.width = 1080;
+        }
+    }
+
+    [Fact]
     public void AGuardPoseDeflectsAPunchOnItsSide()
     {
         var play = Battle(1, "Ch1", 1);
@@ -93,12 +112,14 @@ public class BattleTests
     }
 
     [Fact]
-    public void AnOpenBlowDoesNotVibrateWithVibrationOff()
+    public void AnOpenBlowRaisesTheStunGaugeByItsShareAndDoesNotVibrateWithVibrationOff()
     {
         var play = Battle(1, "Ch1", 1, vibration: false);
-        Play.Run("wait 20");
-        Assert.True(Value("Sli_HP") < 350f);
+        WaitFor(() => Value("Sli_HP") < 350f);
+        Play.Run("wait 1");
         Assert.DoesNotContain("vibrate", play.Lines);
+        // The stun gauge rises by five times the share of the maximum HP that the blow took.
+        Assert.Equal((int)((350 - Value("Sli_HP")) / 350 * 100) * 5, Value("Sli_Groggy"));
     }
 
     [Fact]

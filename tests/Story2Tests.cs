@@ -40,6 +40,20 @@ public class Story2Tests
         play.Shows("stop Music/Story", "scene 02.Menu");
     }
 
+    [Theory]
+    [InlineData("tap Story2Controller.OnClickSkip;wait 3;tap Story2Controller.OnClickScreen;wait 3", "scene 11.Ch11", "play Music/Mystery")]
+    [InlineData("key Escape;wait 0.5;tap SettingController.OnClickMainMenu;wait 3", "scene 02.Menu", "play Music/Menu")]
+    public void MusicFadingOutInChapterTenLeavesTheNextScenesMusicPlayingAtItsVolume(string then, string scene, string music)
+    {
+        var play = Play.Chapter(2, "Ch10", 10);
+        Play.ShowLines("Story2Controller", 361 - 239);
+        Play.Run("tap Story2Controller.OnClickScreen;wait 0.2;" + then);
+        play.Shows(scene, music);
+        var source = Singleton.instance.GetComponent<AudioSource>();
+        Assert.True(source.isPlaying);
+        Assert.Equal(1f, source.volume);
+    }
+
     /// <summary>Chapter 11's fight won, then its second part read to the last line.</summary>
     static Play ToTheEndOfChapterEleven(bool fresh)
     {

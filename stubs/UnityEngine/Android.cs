@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         protected readonly string className;
         readonly Dictionary<string, object> extras = new Dictionary<string, object>();
@@ -16,6 +16,8 @@ namespace UnityEngine
         string title;
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+
+        public void Dispose() { }
 
         public T Call<T>(string methodName, params object[] args)
         {

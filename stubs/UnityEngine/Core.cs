@@ -95,10 +95,11 @@ namespace UnityEngine
         public static int vSyncCount;
     }
 
+    /// <summary>A 1080x1920 portrait phone, unless a test sets another size.</summary>
     public static class Screen
     {
-        public static int width => 1080;
-        public static int height => 1920;
+        public static int width = 1080;
+        public static int height = 1920;
     }
 
     public static class Handheld
