@@ -25,7 +25,7 @@ public class EndController : MonoBehaviour
     {
         S_Singleton = Singleton.instance;
 
-        iEnd = (int)S_Singleton.GetEnd();
+        iEnd = S_Singleton.GetEnd();
 
         GO_Background.SetActive(false);
         GO_Background2.SetActive(false);

@@ -37,7 +37,7 @@ public class Enemy : MonoBehaviour
     {
         S_Singleton = Singleton.instance;
 
-        iStage = (int)S_Singleton.GetStage();
+        iStage = S_Singleton.GetStage();
 
         // Depends on the order of the DOTweenAnimation components on this object: the first is
         // treated as scale and the second as move. Reordering them in the inspector swaps the two

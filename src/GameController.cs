@@ -157,7 +157,7 @@ public class GameController : MonoBehaviour
 
 		// Only the listed boss stages set a difficulty. Any other stage keeps 0, so the
 		// per-difficulty tables below fall through to their defaults.
-		switch((int)iStage)
+		switch(iStage)
 		{
 			case 11:
 				iDifficulty = 1;
@@ -2777,7 +2777,7 @@ public class GameController : MonoBehaviour
 		{
 			SaveMaxChapter();
 		}
-		switch ((int)iStage)
+		switch (iStage)
 		{
 			case 11:
 				S_Singleton.SetStage(12);
@@ -2827,7 +2827,7 @@ public class GameController : MonoBehaviour
 	private void SaveMaxChapter()
 	{
 		// Beating a stage unlocks the chapter after it. Stage 41 unlocks 5 and stage 71 unlocks 8.
-		switch ((int)iStage)
+		switch (iStage)
 		{
 			case 11:
 				S_Singleton.SetMaxChapter(2);

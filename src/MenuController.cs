@@ -59,7 +59,7 @@ public class MenuController : MonoBehaviour
         // changes which images the unlocked parts show.
         Spr_Images = Resources.LoadAll<Sprite>("Img_Main/UIMain");
 
-        int iMaxChapter = (int)S_Singleton.GetMaxChapter();
+        int iMaxChapter = S_Singleton.GetMaxChapter();
 
         // Part 2 unlocks at max chapter 8 and part 3 at 14. Locked buttons keep their lock overlay
         // and only have the Button component disabled, so the image stays visible.
@@ -226,16 +226,16 @@ public class MenuController : MonoBehaviour
 
         // Market 0, 1 and 2 each open their own store's developer page; any other value opens
         // nothing.
-        if ((float)S_Singleton.GetMarket() == 0)
+        if (S_Singleton.GetMarket() == 0)
         {
             Application.OpenURL("https://play.google.com/store/apps/dev?id=DEVELOPER_ID");
         }
-        else if ((float)S_Singleton.GetMarket() == 1)
+        else if (S_Singleton.GetMarket() == 1)
         {
             Application.OpenURL("onestore://common/search/examplesoft");
         }
 
-        else if ((float)S_Singleton.GetMarket() == 2)
+        else if (S_Singleton.GetMarket() == 2)
         {
             Application.OpenURL("itms-apps://itunes.apple.com/developer/example-developer/idDEVELOPER_ID");
         }

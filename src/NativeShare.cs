@@ -39,11 +39,11 @@ public class NativeShare : MonoBehaviour
 
         // Markets 0 and 1 get fixed links; every other value takes the App Store branch, where the
         // storefront is picked by system language.
-        if ((float)S_Singleton.GetMarket() == 0)
+        if (S_Singleton.GetMarket() == 0)
         {
             sUrl = "https://goo.gl/PLAY_STORE_LINK";
         }
-        else if ((float)S_Singleton.GetMarket() == 1)
+        else if (S_Singleton.GetMarket() == 1)
         {
             sUrl = "https://goo.gl/ONE_STORE_LINK";
         }

@@ -53,7 +53,7 @@ public class Part1Controller : MonoBehaviour
 
     private void Start()
     {
-        iMode = (int)S_Singleton.GetMode();
+        iMode = S_Singleton.GetMode();
 
         if (iMode == 0) // Easy
         {
@@ -70,7 +70,7 @@ public class Part1Controller : MonoBehaviour
 
         // Part 1 has eight buttons (indexes 0 to 7), so higher progress is capped to the last one;
         // GO_Button and GO_Selected need at least eight entries.
-        iMaxChapter = (int)S_Singleton.GetMaxChapter();
+        iMaxChapter = S_Singleton.GetMaxChapter();
 
         if (iMaxChapter > 7) // Chapter 7 초과일 경우
         {
@@ -131,7 +131,7 @@ public class Part1Controller : MonoBehaviour
     {
         GO_Panel.SetActive(true);
 
-        iMode = (int)S_Singleton.GetMode();
+        iMode = S_Singleton.GetMode();
 
         GO_Check1.SetActive(false);
         GO_Check2.SetActive(false);

@@ -277,7 +277,7 @@ public class Part2Controller : MonoBehaviour
     private void Update()
     {
         // Escape only closes this popup while the shared flag says list popup 2 is showing.
-        if ((bool)S_Singleton.GetShowListPopup2() == true)
+        if (S_Singleton.GetShowListPopup2() == true)
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {

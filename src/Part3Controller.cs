@@ -272,7 +272,7 @@ public class Part3Controller : MonoBehaviour
     private void Update()
     {
         // Escape only acts while list popup 3 is flagged as showing.
-        if((bool)S_Singleton.GetShowListPopup3() == true)
+        if(S_Singleton.GetShowListPopup3() == true)
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {

@@ -79,7 +79,7 @@ public class ReviewController : MonoBehaviour
     private void Update()
     {
         // Escape only closes this popup while the review flag is set.
-        if ((bool)S_Singleton.GetShowReview() == true)
+        if (S_Singleton.GetShowReview() == true)
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
@@ -144,15 +144,15 @@ public class ReviewController : MonoBehaviour
 
         // The market value selects which store page opens: 0, 1 or 2. Any other value opens
         // nothing, but the popup still closes.
-        if ((float)S_Singleton.GetMarket() == 0)
+        if (S_Singleton.GetMarket() == 0)
         {
             Application.OpenURL("market://details?id=com.example.app");
         }
-        else if ((float)S_Singleton.GetMarket() == 1)
+        else if (S_Singleton.GetMarket() == 1)
         {
             Application.OpenURL("onestore://common/product/YOUR_ONESTORE_PRODUCT_ID?view_type=1");
         }
-        else if ((float)S_Singleton.GetMarket() == 2)
+        else if (S_Singleton.GetMarket() == 2)
         {
             Application.OpenURL("itms-apps://itunes.apple.com/app/idYOUR_APP_STORE_ID");
         }

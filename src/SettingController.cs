@@ -104,7 +104,7 @@ public class SettingController : MonoBehaviour
     {
         // The popup is treated as open from Singleton's flag, not from this object's active state.
         // The flag is cleared only in CallbackShowOff.
-        if ((bool)S_Singleton.GetShowOptionPopup())
+        if (S_Singleton.GetShowOptionPopup())
         {
             if(Input.GetKeyDown(KeyCode.Escape))
             {
@@ -158,10 +158,10 @@ public class SettingController : MonoBehaviour
         fMusicVolume = S_Singleton.GetMusicVolume();
         bVibration = S_Singleton.GetVibration();
 
-        S_SoundVolume.value = (float)fSoundVolume;
-        S_MusicVolume.value = (float)fMusicVolume;
+        S_SoundVolume.value = fSoundVolume;
+        S_MusicVolume.value = fMusicVolume;
         // Vibration is shown on a slider used as a switch: 1 means on and 0 means off.
-        if ((bool)bVibration)
+        if (bVibration)
         {
             S_Vibration.value = 1;
         }

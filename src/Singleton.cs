@@ -151,10 +151,10 @@ public class Singleton : MonoBehaviour
         // The music source ignores the listener volume. This lets AudioListener.volume act as the
         // sound-effect level while music uses its own volume.
         AS_Music.ignoreListenerVolume = true;
-        AudioListener.volume = (float)fSoundVolume;
+        AudioListener.volume = fSoundVolume;
         if (AS_Music.ignoreListenerVolume)
         {
-            AS_Music.volume = (float)fMusicVolume;
+            AS_Music.volume = fMusicVolume;
         }
     }
 
@@ -208,7 +208,7 @@ public class Singleton : MonoBehaviour
 
 
         StopCoroutine("FadeMusic");
-        AS_Music.volume = (float)fMusicVolume;
+        AS_Music.volume = fMusicVolume;
         AS_Music.Play();
     }
 
@@ -256,14 +256,14 @@ public class Singleton : MonoBehaviour
 
             // Volume rises by 0.1 every 0.1 s up to the saved music volume, then is clamped to
             // that value. For example, from 0 to 0.75 takes 8 steps before the clamp.
-            while(AS_Music.volume < (float)fMusicVolume)
+            while(AS_Music.volume < fMusicVolume)
             {
                 AS_Music.volume = AS_Music.volume + 0.1f;
 
                 yield return new WaitForSeconds(0.1f);
             }
 
-            AS_Music.volume = (float)fMusicVolume;
+            AS_Music.volume = fMusicVolume;
         }
     }
 
@@ -294,7 +294,7 @@ public class Singleton : MonoBehaviour
         }
 
         StopCoroutine("FadeMusic");
-        AS_Music.volume = (float)fMusicVolume;
+        AS_Music.volume = fMusicVolume;
         AS_Music.Play();
     }
 
@@ -313,7 +313,7 @@ public class Singleton : MonoBehaviour
         }
 
         StopCoroutine("FadeMusic");
-        AS_Music.volume = (float)fMusicVolume;
+        AS_Music.volume = fMusicVolume;
         AS_Music.Play();
     }
 
@@ -375,7 +375,7 @@ public class Singleton : MonoBehaviour
     public void SetSoundVolume(ObscuredFloat fParam)
     {
         fSoundVolume = fParam;
-        AudioListener.volume = (float)fSoundVolume;
+        AudioListener.volume = fSoundVolume;
 
         ObscuredPrefs.SetFloat("SoundVolume", fSoundVolume);
     }
@@ -388,7 +388,7 @@ public class Singleton : MonoBehaviour
         // This is always true after fInit, so the music volume applies to the source directly.
         if (AS_Music.ignoreListenerVolume)
         {
-            AS_Music.volume = (float)fMusicVolume;
+            AS_Music.volume = fMusicVolume;
         }
 
         ObscuredPrefs.SetFloat("MusicVolume", fMusicVolume);

@@ -158,7 +158,7 @@ public class Story1Controller : MonoBehaviour
 	void Start()
 	{
 		singleton = Singleton.instance;
-		iStage = (int)singleton.GetStage();
+		iStage = singleton.GetStage();
 		InitLanguage();
 		// The match is exact against the enum name. Every system language other than Korean uses
 		// the English data and titles.
@@ -655,7 +655,7 @@ public class Story1Controller : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		if(!(bool)singleton.GetShowOptionPopup())
+		if(!singleton.GetShowOptionPopup())
 		{
 			if(Input.GetKeyDown(KeyCode.Escape))
 				OnClickSettings();
@@ -1353,7 +1353,7 @@ public class Story1Controller : MonoBehaviour
 				// The highest chapter is raised only when it is exactly one below the new chapter.
 				// Replaying an older chapter therefore never lowers it: with a maximum of 5,
 				// skipping stage 51 stores 6, while a maximum of 7 is left as it is.
-				if((int)singleton.GetMaxChapter() == 0)
+				if(singleton.GetMaxChapter() == 0)
 					singleton.SetMaxChapter(1);
 				singleton.SetStage(11);
 				SceneManager.LoadScene("01.Ch1");
@@ -1380,7 +1380,7 @@ public class Story1Controller : MonoBehaviour
 				break;
 			
 			case 31:
-				if((int)singleton.GetMaxChapter() == 3)
+				if(singleton.GetMaxChapter() == 3)
 					singleton.SetMaxChapter(4);
 				singleton.SetStage(41);
 				SceneManager.LoadScene("04.Ch4");
@@ -1396,14 +1396,14 @@ public class Story1Controller : MonoBehaviour
 				break;
 				
 			case 51:
-				if((int)singleton.GetMaxChapter() == 5)
+				if(singleton.GetMaxChapter() == 5)
 					singleton.SetMaxChapter(6);
 				singleton.SetStage(61);
 				SceneManager.LoadScene("06.Ch6");
 				break;
 				
 			case 61:
-				if((int)singleton.GetMaxChapter() == 6)
+				if(singleton.GetMaxChapter() == 6)
 					singleton.SetMaxChapter(7);
 				singleton.SetStage(71);
 				SceneManager.LoadScene("07.Ch7");
@@ -1538,7 +1538,7 @@ public class Story1Controller : MonoBehaviour
 				// same rule OnClickSkip uses.
 				if(iCurrentIndex > iEndIndex)
 				{
-					if((int)singleton.GetMaxChapter() == 0)
+					if(singleton.GetMaxChapter() == 0)
 						singleton.SetMaxChapter(1);
 					singleton.SetStage(11);
 					singleton.StopMusic();
@@ -2145,7 +2145,7 @@ public class Story1Controller : MonoBehaviour
 				if(iCurrentIndex > iEndIndex)
 				{
 					singleton.StopMusic();
-					if((int)singleton.GetMaxChapter() == 3)
+					if(singleton.GetMaxChapter() == 3)
 						singleton.SetMaxChapter(4);	
 					singleton.SetStage(41);
 					SceneManager.LoadScene("04.Ch4");
@@ -2543,7 +2543,7 @@ public class Story1Controller : MonoBehaviour
 				if(iCurrentIndex > iEndIndex)
 				{
 					singleton.StopMusic();
-					if((int)singleton.GetMaxChapter() == 5)
+					if(singleton.GetMaxChapter() == 5)
 						singleton.SetMaxChapter(6);
 					singleton.SetStage(61);
 					SceneManager.LoadScene("06.Ch6");
@@ -2863,7 +2863,7 @@ public class Story1Controller : MonoBehaviour
 				if(iCurrentIndex > iEndIndex)
 				{
 					singleton.StopMusic();
-					if((int)singleton.GetMaxChapter() == 6)
+					if(singleton.GetMaxChapter() == 6)
 						singleton.SetMaxChapter(7);
 					singleton.SetStage(71);
 					SceneManager.LoadScene("07.Ch7");

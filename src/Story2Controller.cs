@@ -137,7 +137,7 @@ public class Story2Controller : MonoBehaviour
         // 1 and 82 for part 2.
         S_Singleton = Singleton.instance;
 
-        iStage = (int)S_Singleton.GetStage();
+        iStage = S_Singleton.GetStage();
 
         // 언어 설정
         InitLanguage();
@@ -322,7 +322,7 @@ public class Story2Controller : MonoBehaviour
         GO_Setting.SetActive(false);
 
         // 리뷰
-        if (((int)S_Singleton.GetStage() == 111) || ((int)S_Singleton.GetStage() == 112))
+        if ((S_Singleton.GetStage() == 111) || (S_Singleton.GetStage() == 112))
         {
             GO_Review.SetActive(false);
         }
@@ -1154,7 +1154,7 @@ public class Story2Controller : MonoBehaviour
                 SceneManager.LoadScene("10.Ch10");
                 break;
             case 101:
-                if ((int)S_Singleton.GetMaxChapter() == 10)
+                if (S_Singleton.GetMaxChapter() == 10)
                 {
                     S_Singleton.SetMaxChapter(11);
                 }
@@ -1177,7 +1177,7 @@ public class Story2Controller : MonoBehaviour
                 SceneManager.LoadScene("13.Ch13");
                 break;
             case 131:
-                if ((int)S_Singleton.GetMaxChapter() == 13)
+                if (S_Singleton.GetMaxChapter() == 13)
                 {
                     S_Singleton.SetMaxChapter(14);
                 }
@@ -1592,7 +1592,7 @@ public class Story2Controller : MonoBehaviour
 
                     // MaxChapter is raised only when it is exactly 10, so a player who has already
                     // progressed further never has it lowered.
-                    if ((int)S_Singleton.GetMaxChapter() == 10)
+                    if (S_Singleton.GetMaxChapter() == 10)
                     {
                         S_Singleton.SetMaxChapter(11);
                     }
@@ -1984,7 +1984,7 @@ public class Story2Controller : MonoBehaviour
                 {
                     S_Singleton.StopMusic();
 
-                    if ((int)S_Singleton.GetMaxChapter() == 13)
+                    if (S_Singleton.GetMaxChapter() == 13)
                     {
                         S_Singleton.SetMaxChapter(14);
                     }

@@ -86,7 +86,7 @@ public class Story3Controller : MonoBehaviour
 	void Start()
 	{
 	     S_Singleton = Singleton.instance;
-	     iStage = (int)S_Singleton.GetStage();
+	     iStage = S_Singleton.GetStage();
 
 	     InitLanguage();
 
