@@ -142,8 +142,8 @@ public class GameController : MonoBehaviour
 
 		// The chapter is the tens part of the stage, so stage 41 is chapter 4. Progress is saved
 		// only when this boss is in the furthest unlocked chapter.
-		int iphase = iStage / 10;
-		if (iphase < S_Singleton.GetMaxChapter())
+		int iChapter = iStage / 10;
+		if (iChapter < S_Singleton.GetMaxChapter())
 		{
 			bMaxChapter = false;
 		}

@@ -182,11 +182,11 @@ public class Part2Controller : MonoBehaviour
 
         // Maps the reached chapter onto a slot index. For example, chapter 13 gives 13 % 8 = 5, so
         // buttons 0 to 5 are shown; chapter 10 gives 2, so buttons 0 to 2 are shown.
-        int iTemp = iMaxChapter % 8;
+        int iMaxSlot = iMaxChapter % 8;
 
         // The bound is inclusive, so the slot of the reached chapter is shown along with every
-        // earlier one. GO_Button must hold at least iTemp + 1 entries.
-        for (int i  = 0; i <= iTemp; i++)
+        // earlier one. GO_Button must hold at least iMaxSlot + 1 entries.
+        for (int i  = 0; i <= iMaxSlot; i++)
         {
             GO_Button[i].SetActive(true);
         }
@@ -213,9 +213,9 @@ public class Part2Controller : MonoBehaviour
         Txt_Hard = null;
 
         // The same slot count as Start is used, so only the entries Start enabled are cleared.
-        int iTemp = iMaxChapter % 8;
+        int iMaxSlot = iMaxChapter % 8;
 
-        for (int i = 0; i <= iTemp; i++)
+        for (int i = 0; i <= iMaxSlot; i++)
         {
             GO_Selected[i] = null;
             GO_Button[i] = null;

@@ -180,11 +180,11 @@ public class Part3Controller : MonoBehaviour
 
         // Maps the chapter to a slot. For example, 19 % 14 = 5 shows buttons 0 to 5, and 16 gives
         // 2, which shows buttons 0 to 2.
-        int iTemp = iMaxChapter % 14;
+        int iMaxSlot = iMaxChapter % 14;
 
         // The bound is inclusive, so the slot of the reached chapter is shown too. GO_Button needs
-        // at least iTemp + 1 entries.
-        for (int i = 0; i <= iTemp; i++)
+        // at least iMaxSlot + 1 entries.
+        for (int i = 0; i <= iMaxSlot; i++)
         {
             GO_Button[i].SetActive(true);
         }
@@ -210,9 +210,9 @@ public class Part3Controller : MonoBehaviour
         Txt_Hard = null;
 
         // Uses the same slot count that Start used to enable the buttons.
-        int iTemp = iMaxChapter % 14;
+        int iMaxSlot = iMaxChapter % 14;
 
-        for (int i = 0; i <= iTemp; i++)
+        for (int i = 0; i <= iMaxSlot; i++)
         {
             GO_Selected[i] = null;
             GO_Button[i] = null;

@@ -67,7 +67,7 @@ public class Story1Controller : MonoBehaviour
 	/// While the log is open, OnClickScreen ignores taps so the story cannot advance behind the
 	/// log.
 	/// </summary>
-	bool blog;
+	bool bLog;
 	/// <summary>
 	/// The log scroll is parked at x = 2000 when hidden and brought to x = 0 when shown. y stays at
 	/// 210.
@@ -591,46 +591,46 @@ public class Story1Controller : MonoBehaviour
 	/// </summary>
 	void SetupIndex()
 	{
-		string sTemp = string.Empty;
+		string sName = string.Empty;
 		string start = "[start]";
 		string end = "[end]";
 		switch(iStage)
 		{
 			case 0:
-				sTemp = "prologue";
+				sName = "prologue";
 				break;
 			case 11:
-				sTemp = "ch1_1";
+				sName = "ch1_1";
 				break;
 			case 12:
-				sTemp = "ch1_2";
+				sName = "ch1_2";
 				break;
 			case 21:
-				sTemp = "ch2_1";
+				sName = "ch2_1";
 				break;	
 			case 22:
-				sTemp = "ch2_2";
+				sName = "ch2_2";
 				break;
 			case 31:
-				sTemp = "ch3_1";
+				sName = "ch3_1";
 				break;
 			case 41:
-				sTemp = "ch4_1";
+				sName = "ch4_1";
 				break;
 			case 42:
-				sTemp = "ch4_2";
+				sName = "ch4_2";
 				break;
 			case 51:
-				sTemp = "ch5_1";
+				sName = "ch5_1";
 				break;
 			case 61:
-				sTemp = "ch6_1";
+				sName = "ch6_1";
 				break;
 			case 71:
-				sTemp = "ch7_1";
+				sName = "ch7_1";
 				break;
 			case 72:
-				sTemp = "ch7_2";
+				sName = "ch7_2";
 				break;
 		}
 		
@@ -638,10 +638,10 @@ public class Story1Controller : MonoBehaviour
 		// iStartIndex stays 0. If neither marker is found, all three indices stay 0.
 		for(int i = 0; i < storyData.Llist.Count; i++)
 		{
-			if(storyData.Llist[i].sTalker.Equals(sTemp) && storyData.Llist[i].sTalk.Equals(start))
+			if(storyData.Llist[i].sTalker.Equals(sName) && storyData.Llist[i].sTalk.Equals(start))
 				iStartIndex = iCurrentIndex = i + 1;
 				
-			if(storyData.Llist[i].sTalker.Equals(sTemp) && storyData.Llist[i].sTalk.Equals(end))
+			if(storyData.Llist[i].sTalker.Equals(sName) && storyData.Llist[i].sTalk.Equals(end))
 			{
 				// iEndIndex is inclusive, which keeps the end marker out of ProcessText.
 				iEndIndex = i - 1;
@@ -678,7 +678,7 @@ public class Story1Controller : MonoBehaviour
 	/// </summary>
 	public void CallbackLogOn()
 	{
-		if(blog)
+		if(bLog)
 		{
 			vLogPosition.x = 0f;
 			GO_LogScroll.transform.localPosition = vLogPosition;	
@@ -1281,12 +1281,12 @@ public class Story1Controller : MonoBehaviour
 	/// </summary>
 	void WriteLog(string sTalker, string sTalk)
 	{
-		GameObject temp = Instantiate(Resources.Load("Prefab/Panel_LogText"), Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject objLog = Instantiate(Resources.Load("Prefab/Panel_LogText"), Vector3.zero, Quaternion.identity) as GameObject;
 		// worldPositionStays is false so the row keeps its prefab local layout inside the content
 		// panel.
-		temp.transform.SetParent(GO_Content.transform, false);
-		Text txtTalker = temp.GetComponentsInChildren<Text>()[0];
-		Text txtTalk = temp.GetComponentsInChildren<Text>()[1];
+		objLog.transform.SetParent(GO_Content.transform, false);
+		Text txtTalker = objLog.GetComponentsInChildren<Text>()[0];
+		Text txtTalk = objLog.GetComponentsInChildren<Text>()[1];
 		
 		// On narration lines the talker field keeps the prefab's default text.
 		if(!sTalker.Equals("설명"))
@@ -1320,9 +1320,9 @@ public class Story1Controller : MonoBehaviour
 			
 		SC_Sounds.PlayClick();		
 		
-		if(blog)
+		if(bLog)
 		{
-			blog = false;
+			bLog = false;
 			vLogPosition.x = 2000f;
 			GO_LogScroll.transform.localPosition = vLogPosition;
 			GO_LogScroll.SetActive(false);
@@ -1330,7 +1330,7 @@ public class Story1Controller : MonoBehaviour
 		}
 		else
 		{
-			blog = true;
+			bLog = true;
 			GO_LogScroll.SetActive(true);
 			GO_LogBackground.SetActive(true);
 			GO_LogBackground.GetComponent<DOTweenAnimation>().DORestart();
@@ -1427,7 +1427,7 @@ public class Story1Controller : MonoBehaviour
 	/// </summary>
 	public void OnClickScreen()
 	{
-		if(!bLoadEnd || blog)
+		if(!bLoadEnd || bLog)
 			return;
 		
 		iCurrentIndex++;

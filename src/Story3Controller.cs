@@ -891,10 +891,10 @@ public class Story3Controller : MonoBehaviour
 	/// </summary>
 	void WriteLog(string sTalker, string sTalk)
 	{
-		GameObject GO = (GameObject)Instantiate(Resources.Load("Prefab/Panel_LogText"),Vector3.zero,Quaternion.identity);
-		GO.transform.SetParent(GO_Content.transform,false);
+		GameObject GO_Log = (GameObject)Instantiate(Resources.Load("Prefab/Panel_LogText"),Vector3.zero,Quaternion.identity);
+		GO_Log.transform.SetParent(GO_Content.transform,false);
 
-		Text[] texts = GO.GetComponentsInChildren<Text>();
+		Text[] texts = GO_Log.GetComponentsInChildren<Text>();
 
 		Text tTalker = texts[0];
 		Text tTalk = texts[1];
