@@ -562,9 +562,9 @@ public class GameController : MonoBehaviour
 		bGroggy = false;
 		bGameStatus = false;
 		bReady = true;
-		GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.RP1") as Sprite;
-		GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.LP1") as Sprite;
-		GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.UP1") as Sprite;
+		GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.RP1");
+		GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.LP1");
+		GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.UP1");
 		iComboAttack = 0;
 		iCounterAttack = 0;
 		bCounterAttack = false;
@@ -671,7 +671,7 @@ public class GameController : MonoBehaviour
 		{
 			iAttackState = 9;
 			GO_PunchR.SetActive(true);
-			GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.RP1") as Sprite;
+			GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.RP1");
 			E_Enemy.SetState(5);
 			GO_PunchR.transform.localPosition = PunchPosition(3);
 			V_EffectPosition = V_HandPosition;
@@ -693,7 +693,7 @@ public class GameController : MonoBehaviour
 		{
 			iAttackState = 9;
 			GO_PunchL.SetActive(true);
-			GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.LP1") as Sprite;
+			GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.LP1");
 			E_Enemy.SetState(5);
 			GO_PunchL.transform.localPosition = PunchPosition(4);
 			V_EffectPosition = V_HandPosition;
@@ -826,13 +826,13 @@ public class GameController : MonoBehaviour
 					E_Enemy.SetState(6);
 					GO_PunchR.SetActive(true);
 					if (iComboAttack < 2)
-						GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.RP1") as Sprite;
+						GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.RP1");
 					else if (iComboAttack < 4)
-						GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/1.RP2") as Sprite;
+						GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/1.RP2");
 					else if (iComboAttack >= 4)
 					{
 						StartCoroutine("Shaking");
-						GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.RP3") as Sprite;
+						GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.RP3");
 					}
 					GO_PunchR.transform.localPosition = PunchPosition(0);
 
@@ -840,12 +840,11 @@ public class GameController : MonoBehaviour
 					V_EffectPosition.x -= 190;
 					V_EffectPosition.y += 55;
 					
-					// This waits a moment so the effect animator has entered its state before its
-					// length is read.
+					// This waits a moment so the effect animator has entered its state before it
+					// is read.
 					yield return new WaitForSeconds(0.01f);
 					GO_PunchREffect.SetActive(true);
 					GO_PunchREffect.transform.localPosition = V_EffectPosition;
-					float fAniTime = A_PunchREffect.GetCurrentAnimatorStateInfo(0).length;
 					// normalizedTime counts plays of the clip, so 1 holds the effect until the
 					// animation has played through.
 					while (A_PunchREffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
@@ -863,12 +862,12 @@ public class GameController : MonoBehaviour
 					E_Enemy.SetState(7);
 					GO_PunchL.SetActive(true);
 					if (iComboAttack < 2)
-						GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.LP1") as Sprite;
+						GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.LP1");
 					else if (iComboAttack < 4)
-						GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/1.LP2") as Sprite;
+						GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/1.LP2");
 					else if (iComboAttack >= 4)
 					{
-						GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.LP3") as Sprite;
+						GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.LP3");
 						StartCoroutine("Shaking");
 					}
 					GO_PunchL.transform.localPosition = PunchPosition(1);
@@ -880,7 +879,6 @@ public class GameController : MonoBehaviour
 					yield return new WaitForSeconds(0.01f);
 					GO_PunchLEffect.SetActive(true);
 					GO_PunchLEffect.transform.localPosition = V_EffectPosition;
-					float fAniTime = A_PunchLEffect.GetCurrentAnimatorStateInfo(0).length;
 					while (A_PunchLEffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
 					{
 						yield return new WaitForEndOfFrame();
@@ -911,17 +909,16 @@ public class GameController : MonoBehaviour
 				E_Enemy.SetState(8);
 				GO_PunchU.SetActive(true);
 				if (iCounterAttack < 3)
-					GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.UP1") as Sprite;
+					GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.UP1");
 				else if (iCounterAttack < 6)
-					GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/1.UP2") as Sprite;
+					GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/1.UP2");
 				else if (iCounterAttack >= 6)
-					GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.UP3") as Sprite;
+					GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.UP3");
 				GO_PunchU.transform.localPosition = PunchPosition(2);
 				PS_Uppercut.Play();
 
 				yield return new WaitForSeconds(0.01f);
 				GO_PunchUEffect.SetActive(true);
-				float fAniTime = A_PunchUEffect.GetCurrentAnimatorStateInfo(0).length;
 				while (A_PunchUEffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
 				{
 					yield return new WaitForEndOfFrame();
@@ -955,8 +952,8 @@ public class GameController : MonoBehaviour
 			SC_Sounds.PlayShield();
 			E_Enemy.SetState(5);
             iComboAttack = 0;
-			GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.RP1") as Sprite;
-			GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.LP1") as Sprite;
+			GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.RP1");
+			GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.LP1");
 			GO_ComboA10.SetActive(false);
 			GO_ComboA1.SetActive(false);
 			if (GO_ShieldL.activeSelf)
@@ -967,7 +964,7 @@ public class GameController : MonoBehaviour
 			if (iAttackState == 11)
 			{
 				GO_PunchU.SetActive(true);
-				GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.UP1") as Sprite;
+				GO_PunchU.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/0.UP1");
 				GO_PunchU.transform.localPosition = PunchPosition(7);
 
 				V_EffectPosition = V_HandPosition;
@@ -1355,7 +1352,7 @@ public class GameController : MonoBehaviour
 				E_Enemy.SetState(6);
 
 				GO_PunchR.SetActive(true);
-				GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.RP3") as Sprite;
+				GO_PunchR.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.RP3");
 				GO_PunchR.transform.localPosition = PunchPosition(0);
 
 				V_EffectPosition = V_HandPosition;
@@ -1365,7 +1362,6 @@ public class GameController : MonoBehaviour
 
 				GO_PunchREffect.SetActive(true);
 				GO_PunchREffect.transform.localPosition = V_EffectPosition;
-				float fAniTime = A_PunchREffect.GetCurrentAnimatorStateInfo(0).length;
 				while (A_PunchREffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
 				{
 					yield return new WaitForEndOfFrame();
@@ -1381,7 +1377,7 @@ public class GameController : MonoBehaviour
 				SC_Sounds.PlayWaterHand();
 				E_Enemy.SetState(7);
 				GO_PunchL.SetActive(true);
-				GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.LP3") as Sprite;
+				GO_PunchL.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_ActionUI/2.LP3");
 				GO_PunchL.transform.localPosition = PunchPosition(1);
 
 				V_EffectPosition = V_HandPosition;
@@ -1391,7 +1387,6 @@ public class GameController : MonoBehaviour
 
 				GO_PunchLEffect.SetActive(true);
 				GO_PunchLEffect.transform.localPosition = V_EffectPosition;
-				float fAniTime = A_PunchLEffect.GetCurrentAnimatorStateInfo(0).length;
 				while (A_PunchLEffect.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
 				{
 					yield return new WaitForEndOfFrame();
@@ -1478,12 +1473,12 @@ public class GameController : MonoBehaviour
 		if (iDifficulty == 4 || iDifficulty == 8 || iDifficulty == 10)
 		{
 			// AniFace 팀 로고 
-			GO_AniFace.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_Skill/2") as Sprite;
+			GO_AniFace.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_Skill/2");
 		}
 		else
 		{
 			// AniFace 왕국 로고 
-			GO_AniFace.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_Skill/0") as Sprite;
+			GO_AniFace.GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_Skill/0");
 		}
 		// Enemy Face Show
 		GO_FaceEnemy.SetActive(true);
@@ -1923,31 +1918,31 @@ public class GameController : MonoBehaviour
 				default:
 					break;
 				case 1:
-					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[12] as Sprite;
+					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[12];
 					break;
 				case 2:
-					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[13] as Sprite;
+					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[13];
 					break;
 				case 3:
-					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[14] as Sprite;
+					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[14];
 					break;
 				case 4:
-					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[15] as Sprite;
+					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[15];
 					break;
 				case 5:
-					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[16] as Sprite;
+					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[16];
 					break;
 				case 6:
-					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[17] as Sprite;
+					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[17];
 					break;
 				case 7:
-					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[18] as Sprite;
+					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[18];
 					break;
 				case 8:
-					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[19] as Sprite;
+					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[19];
 					break;
 				case 9:
-					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[20] as Sprite;
+					GO_ComboA10.GetComponent<Image>().sprite = Spr_Images[20];
 					break;
 			}
 			switch (i1)
@@ -1955,34 +1950,34 @@ public class GameController : MonoBehaviour
 				default:
 					break;
 				case 0:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[11] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[11];
 					break;
 				case 1:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[12] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[12];
 					break;
 				case 2:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[13] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[13];
 					break;
 				case 3:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[14] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[14];
 					break;
 				case 4:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[15] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[15];
 					break;
 				case 5:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[16] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[16];
 					break;
 				case 6:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[17] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[17];
 					break;
 				case 7:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[18] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[18];
 					break;
 				case 8:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[19] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[19];
 					break;
 				case 9:
-					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[20] as Sprite;
+					GO_ComboA1.GetComponent<Image>().sprite = Spr_Images[20];
 					break;
 			}
 
@@ -2033,31 +2028,31 @@ public class GameController : MonoBehaviour
 				default:
 					break;
 				case 1:
-					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[22] as Sprite;
+					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[22];
 					break;
 				case 2:
-					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[23] as Sprite;
+					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[23];
 					break;
 				case 3:
-					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[24] as Sprite;
+					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[24];
 					break;
 				case 4:
-					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[25] as Sprite;
+					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[25];
 					break;
 				case 5:
-					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[26] as Sprite;
+					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[26];
 					break;
 				case 6:
-					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[27] as Sprite;
+					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[27];
 					break;
 				case 7:
-					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[28] as Sprite;
+					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[28];
 					break;
 				case 8:
-					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[29] as Sprite;
+					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[29];
 					break;
 				case 9:
-					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[30] as Sprite;
+					GO_ComboC10.GetComponent<Image>().sprite = Spr_Images[30];
 					break;
 			}
 
@@ -2066,34 +2061,34 @@ public class GameController : MonoBehaviour
 				default:
 					break;
 				case 0:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[21] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[21];
 					break;
 				case 1:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[22] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[22];
 					break;
 				case 2:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[23] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[23];
 					break;
 				case 3:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[24] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[24];
 					break;
 				case 4:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[25] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[25];
 					break;
 				case 5:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[26] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[26];
 					break;
 				case 6:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[27] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[27];
 					break;
 				case 7:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[28] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[28];
 					break;
 				case 8:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[29] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[29];
 					break;
 				case 9:
-					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[30] as Sprite;
+					GO_ComboC1.GetComponent<Image>().sprite = Spr_Images[30];
 					break;
 			}
 
